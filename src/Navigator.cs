@@ -649,7 +649,7 @@ namespace NavFx
             if (Transitor == null)
                 throw new TransitorNotSetException();
 
-            if (PageHistory.Count == 0)
+            if (PageHistory.Count < 2)
                 return false;
 
             IPage prevPage = null;
@@ -660,7 +660,7 @@ namespace NavFx
 
             Transitor.TransitionPage(prevPage, currPage);
 
-            return PageHistory.Count > 0;
+            return PageHistory.Count > 1;
         }
 
         ///<summary>
@@ -718,7 +718,7 @@ namespace NavFx
         {
             get
             {
-                if (Pages.Count > 0)
+                if (Pages.Count > 0 && CurrentIndex >= 0)
                     return Pages.ElementAt(CurrentIndex).Value.Path == CurrentPage;
 
                 return false;
