@@ -499,6 +499,7 @@ namespace NavFx
             if (!IsPageRegistered(path))
             {
                 WebClient client = new WebClient();
+                client.BaseAddress = AppDomain.CurrentDomain.BaseDirectory;
                 client.Headers["TargetPage"] = path;
                 client.OpenReadCompleted += new OpenReadCompletedEventHandler(LibraryLoadCompleted);
                 client.OpenReadAsync(libraryUri);
