@@ -56,10 +56,7 @@ namespace System.Windows
     {
         public Duration(TimeSpan timeSpan)
         {
-            TimeSpan = timeSpan;
         }
-
-        public TimeSpan TimeSpan { get; private set; }
     }
 
     public class AssemblyPart : DependencyObject

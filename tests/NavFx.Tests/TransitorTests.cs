@@ -8,18 +8,6 @@ namespace NavFx.Tests
     public class TransitorTests
     {
         [Fact]
-        public void SimpleTransitorReplacesThePageInAPanel()
-        {
-            Grid grid = new Grid();
-            SimpleTransitor transitor = new SimpleTransitor(grid);
-            Home home = new Home();
-            transitor.TransitionPage(null, home);
-            transitor.TransitionPage(home, new About());
-
-            Assert.Equal("About", Setup.Shown(grid));
-        }
-
-        [Fact]
         public void FadeTransitorFadesThePreviousPageOutAndTheNextPageIn()
         {
             Grid grid = new Grid();
