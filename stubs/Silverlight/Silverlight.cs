@@ -134,11 +134,10 @@ namespace System.Windows.Media.Animation
 
         public void Begin()
         {
-            foreach (Timeline child in children)
+            foreach (DoubleAnimation animation in children)
             {
-                DoubleAnimation animation = child as DoubleAnimation;
-                if (animation != null && animation.target != null && animation.To.HasValue)
-                    animation.target.GetType().GetProperty(animation.targetProperty.Path).SetValue(animation.target, animation.To.Value);
+                if (animation.target != null)
+                    animation.target.GetType().GetProperty(animation.targetProperty.Path).SetValue(animation.target, animation.To);
             }
             if (Completed != null)
                 Completed(this, EventArgs.Empty);

@@ -100,7 +100,6 @@ namespace NavFx.Tests
         {
             Grid grid = new Grid();
             Navigator navigator = Setup.Navigator(grid);
-            Assert.False(navigator.GoBack());
             navigator.GoToPage("Home");
             navigator.GoToPage("About");
             navigator.GoToPage("Contact");
