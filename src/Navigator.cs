@@ -29,7 +29,7 @@ namespace NavFx
     public class Navigator : IDisposable, IEnumerable<IPage>
     {
         private int currentIndex = -1;
-        private Dictionary<String, IPage> pages = null;
+        private OrderedDictionary<String, IPage> pages = null;
         private Stack<String> forwardHistory = null;
         private Stack<String> pageHistory = null;
         private ITransitor transitor = null;
@@ -42,12 +42,12 @@ namespace NavFx
         ///<remarks>
         ///This method automatically creates the Dictionary in a non-thread safe manner if it is null.
         ///</remarks>
-        private Dictionary<String, IPage> Pages
+        private OrderedDictionary<String, IPage> Pages
         {
             get
             {
                 if (pages == null)
-                    pages = new Dictionary<string, IPage>();
+                    pages = new OrderedDictionary<string, IPage>();
                 return pages;
             }
             set
@@ -148,7 +148,8 @@ namespace NavFx
         #region Events
 
         ///<summary>
-        ///An event that is raised when a Library has been called asynchronously and all pages are loaded to the navigator.
+        ///An event that is raised when a Library has been called asynchronously and all pages are loaded to the navigator,
+        ///or when the Library failed to load, with the failure in its Error.
         ///</summary>
         public event EventHandler<PageLoadCompletedEventArgs> PageLoadCompleted;
 
@@ -502,7 +503,7 @@ namespace NavFx
                 client.BaseAddress = AppDomain.CurrentDomain.BaseDirectory;
                 client.Headers["TargetPage"] = path;
                 client.OpenReadCompleted += new OpenReadCompletedEventHandler(LibraryLoadCompleted);
-                client.OpenReadAsync(libraryUri);
+                client.OpenReadAsync(libraryUri, updateIndex);
             }
             else
                 GoToPage(path, updateIndex);
@@ -531,11 +532,14 @@ namespace NavFx
                 WebClient client = (WebClient)sender;
                 var path = client.Headers["TargetPage"];
 
-                LoadPages(e.Result, path);
+                LoadPages(e.Result);
+                GoToPage(path, (Boolean)e.UserState);
 
                 if (PageLoadCompleted != null)
                     PageLoadCompleted(this, new PageLoadCompletedEventArgs(path));
             }
+            else if (PageLoadCompleted != null)
+                PageLoadCompleted(this, new PageLoadCompletedEventArgs(((WebClient)sender).Headers["TargetPage"]) { Error = e.Error });
         }
 
         ///<summary>
@@ -719,10 +723,10 @@ namespace NavFx
         {
             get
             {
-                if (Pages.Count > 0 && CurrentIndex >= 0)
+                if (Pages.Count > CurrentIndex && CurrentIndex >= 0)
                     return Pages.ElementAt(CurrentIndex).Value.Path == CurrentPage;
 
-                return false;
+                return CurrentIndex == -1 && CurrentPage == String.Empty;
             }
         }
 

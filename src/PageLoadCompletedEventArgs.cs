@@ -9,6 +9,7 @@ namespace NavFx
     public class PageLoadCompletedEventArgs : RoutedEventArgs
     {
         private String path = String.Empty;
+        private Exception error = null;
 
         ///<summary>
         ///The path which identifies the page to navigate to.
@@ -22,6 +23,21 @@ namespace NavFx
             internal set
             {
                 path = value;
+            }
+        }
+
+        ///<summary>
+        ///The error that stopped the library from loading, or null if it loaded.
+        ///</summary>
+        public Exception Error
+        {
+            get
+            {
+                return error;
+            }
+            internal set
+            {
+                error = value;
             }
         }
 

@@ -12,7 +12,7 @@ namespace NavFx
         private object target = null;
 
         ///<summary>
-        ///The Target of the SimpleTransitor, must be of a supported control type, currently only Application, Panels and UserControls are supported.
+        ///The Target of the SimpleTransitor, must be of a supported control type, currently only Application, Panels and host pages are supported.
         ///</summary>
         public object Target
         {
@@ -22,7 +22,7 @@ namespace NavFx
             }
             set
             {
-                if (value is Application || value is Panel || value is UserControl)
+                if (value is Application || value is Panel || value is IHostPage)
                     target = value;
                 else
                     throw new TargetNotSupportedException("The object is not supported as a navigation target by the NavFx framework"); 

@@ -180,11 +180,16 @@ namespace NavFx.Tests
             Grid grid = new Grid();
             Navigator navigator = new Navigator(new SimpleTransitor(grid));
 
-            Assert.Equal("Extra", Load(navigator, () => navigator.GoToPage("Extra", false, Library)));
+            Assert.Equal("Extra", Load(navigator, () => navigator.GoToPage("Extra", false, Library)).Path);
             Assert.Equal("Extra", Setup.Shown(grid));
 
             navigator.GoToPage("Home", false, Library);
             Assert.Equal("Home", Setup.Shown(grid));
+
+            PageLoadCompletedEventArgs failed = Load(navigator, () => navigator.GoToPage("Missing", false, "Missing.dll"));
+            Assert.Equal("Missing", failed.Path);
+            Assert.NotNull(failed.Error);
+            Assert.Equal("Home", navigator.CurrentPage);
         }
 
         [Fact]
@@ -194,15 +199,16 @@ namespace NavFx.Tests
             Navigator navigator = new Navigator(new SimpleTransitor(new Grid()));
             Uri library = new Uri(Path.Combine(AppContext.BaseDirectory, Library));
 
-            Assert.Equal("Extra", Load(navigator, () => navigator.GoToPage("Extra", app, false, library)));
+            Assert.Null(Load(navigator, () => navigator.GoToPage("Extra", app, true, library)).Error);
             Assert.Same(navigator["Extra"], ((Shell)app.RootVisual).Content);
+            Assert.True(navigator.IsIndexConsistent);
         }
 
-        private static string Load(Navigator navigator, Action goToPage)
+        private static PageLoadCompletedEventArgs Load(Navigator navigator, Action goToPage)
         {
-            string loaded = null;
+            PageLoadCompletedEventArgs loaded = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
-            navigator.PageLoadCompleted += (sender, e) => { loaded = e.Path; done.Set(); };
+            navigator.PageLoadCompleted += (sender, e) => { loaded = e; done.Set(); };
             goToPage();
             Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "PageLoadCompleted was not raised");
             return loaded;

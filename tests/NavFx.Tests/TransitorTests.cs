@@ -33,6 +33,7 @@ namespace NavFx.Tests
             Assert.Throws<TargetNotSetException>(() => new SimpleTransitor().TransitionPage(null, new Home()));
             Assert.Throws<TargetNotSetException>(() => new FadeTransitor().TransitionPage(null, new Home()));
             Assert.Throws<TargetNotSupportedException>(() => new SimpleTransitor(new object()));
+            Assert.Throws<TargetNotSupportedException>(() => new SimpleTransitor(new Home()));
             Assert.Throws<TargetNotSupportedException>(() => new FadeTransitor().Target = new Home());
             Assert.Throws<PageTypeNotSupportedException>(() => new SimpleTransitor(new Grid()).TransitionPage(null, new PlainPage()));
             Assert.Throws<PageTypeNotSupportedException>(() => new FadeTransitor(new Grid(), TimeSpan.Zero).TransitionPage(null, new PlainPage()));
