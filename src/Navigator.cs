@@ -268,7 +268,7 @@ namespace NavFx
                 throw new TransitorNotSetException();
 
             if (targetPath == null)
-                throw new ArgumentException("Missing argument", "targetPage");
+                throw new ArgumentException("Missing argument", "targetPath");
 
             if (libraryUri == null)
                 throw new ArgumentException("Missing argument", "libraryUri");

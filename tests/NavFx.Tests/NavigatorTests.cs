@@ -93,6 +93,7 @@ namespace NavFx.Tests
             Assert.Throws<PageNotRegisteredException>(() => navigator.GoToPage("Home", "Missing"));
             Assert.Throws<ArgumentException>(() => navigator.GoToPage("Home", ""));
             Assert.Throws<ArgumentException>(() => navigator.GoToPage("Home", (IHostPage)null, false));
+            Assert.Equal("targetPath", Assert.Throws<ArgumentException>(() => navigator.GoToPage("Home", (String)null, false, new Uri(Library, UriKind.Relative))).ParamName);
         }
 
         [Fact]
